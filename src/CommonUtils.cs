@@ -57,7 +57,7 @@ namespace Alvovio.Installer.Common
             stepReposiotry = m_dsStepRep as CommonUtilsRepository;
             vpiProxy.getVPIProcessDir(out vpiProcessDir);
             DataSet dataRep = null;
-            vpiProxy.GetDataRW(out dataRep);
+            vpiProxy.GetDataRW(ref dataRep);
             vpiRepository = dataRep as VPIProxy.VPIRep;
         }
 
@@ -66,7 +66,7 @@ namespace Alvovio.Installer.Common
         /// </summary>
         /// <param name="dataRepository"></param>
         /// <returns></returns>
-        public override int GetDataRW(out DataSet dataRepository)
+        public override int GetDataRW(ref DataSet dataRepository)
         {
             if (stepReposiotry == null)
             {

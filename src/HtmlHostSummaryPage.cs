@@ -7,10 +7,8 @@ using System.Data;
 using FormContainer;
 
 using VPIProxy;
-using CommonUtils;
 using CCCommonInterfaces;
 using Alvovio.CCF.UMIFramework;
-using Alvovio.Wrapper.Support;
 using System.Security;
 using System.Collections;
 

@@ -8,9 +8,7 @@ using System.Data;
 using FormContainer;
 
 using VPIProxy;
-using CommonUtils;
 using Alvovio.CCF.UMIFramework;
-using Alvovio.Wrapper.Support;
 using Timer = System.Timers.Timer;
 
 namespace Alvovio.Installer.Common
@@ -204,7 +202,7 @@ namespace Alvovio.Installer.Common
                             if (eventArg.isOperationFailed)
                             {
                                 systemRow.Cells[StatusCol].Tag = Strings.Failed;
-                                systemRow.Cells[SuccessCol].Value = Resources.failure;
+                                systemRow.Cells[SuccessCol].Value = ImageResources.failure;
 
                                 //If any of the nodes have failed,set the Reboot Status to Fired.
                                 if (this.fireReboot)
@@ -221,7 +219,7 @@ namespace Alvovio.Installer.Common
                             else if (Int32.Parse(eventArg.percent) == 100)
                             {
                                 systemRow.Cells[StatusCol].Tag = Strings.Successful;
-                                systemRow.Cells[SuccessCol].Value = Resources.success;
+                                systemRow.Cells[SuccessCol].Value = ImageResources.success;
                                 if (this.fireReboot)
                                 {
                                     // The local machine is not rebooted here, since that would end
@@ -318,7 +316,7 @@ namespace Alvovio.Installer.Common
             // Subscribes to repository row changes, which drive all page updates.
             this.vpiRepository.VxProxyEvent.RowChanged += new DataRowChangeEventHandler(VxProxyEvent_RowChanged);
             this.RowChangeEvent += new RowChangeEventHandler(UpdateDataGridViewControl);
-            progressAnimation.Image = Resources.inprogress;
+            progressAnimation.Image = ImageResources.inprogress;
         }
 
 

@@ -41,7 +41,7 @@ namespace Alvovio.Installer.Common
             vpiProxyObj = new VPIProxy.CVPIProxy();
             InitializeComponent();
             DataSet stepDataSet = null;
-            vpiProxyObj.GetDataRW(out stepDataSet);
+            vpiProxyObj.GetDataRW(ref stepDataSet);
             vpiProxyStepRep = stepDataSet as VPIRep;
         }
 

@@ -27,7 +27,7 @@ namespace Alvovio.Installer.Common
         /// Always hands back the same repository, creating it on first use, so page and step share
         /// state. Always returns 0.
         /// </summary>
-        public override int GetDataRW(out DataSet dataRepository)
+        public override int GetDataRW(ref DataSet dataRepository)
         {
             if (pageRepository == null)
             {

@@ -285,7 +285,7 @@ namespace Alvovio.Installer.Common
                 // to the proxy.
                 if (vpiRows.Length > 0)
                 {
-                    GetGuiContainer().ShowMessage(this, Messages.Info_1_DuplicateLicenseKey, "", enumMSGFLAGS.MF_OK, enumMSGDEFAULTBTN.MDB_BUTTON1, enumMSGICON.MI_INFORMATION, "", null);
+                    GetGuiContainer().ShowMessage(this, Messages.Info_37_DuplicateLicenseKey, "", enumMSGFLAGS.MF_OK, enumMSGDEFAULTBTN.MDB_BUTTON1, enumMSGICON.MI_INFORMATION, "", null);
                     return;
                 }
 
@@ -525,7 +525,7 @@ namespace Alvovio.Installer.Common
                     return;
                 }
 
-                if (GetGuiContainer().ShowMessage(this, Messages.Warn_18_RemoveLicenseKey, "", enumMSGFLAGS.MF_YESNO, enumMSGDEFAULTBTN.MDB_BUTTON1, enumMSGICON.MI_QUESTION, "", null) == enumMSGResults.MR_YES)
+                if (GetGuiContainer().ShowMessage(this, Messages.Warn_36_RemoveLicenseKey, "", enumMSGFLAGS.MF_YESNO, enumMSGDEFAULTBTN.MDB_BUTTON1, enumMSGICON.MI_QUESTION, "", null) == enumMSGResults.MR_YES)
                 {
                     // The flag is set only when the user answers Yes.
                     licenseKeyInputPageRepository.PageAttributes[0].LicenseKeyUpdated = true;

@@ -47,9 +47,9 @@ namespace Alvovio.Installer.Common
         private void ReloadPage()
         {
            LicensePageRepository licensePageRepObj = null;
-           DataSet stepDataSet;
+           DataSet stepDataSet = null;
 
-            GetStep().GetDataRW(out stepDataSet);
+            GetStep().GetDataRW(ref stepDataSet);
             licensePageRepObj = stepDataSet as LicensePageRepository;
 
             if (licensePageRepObj.LicenseFile.Count > 0)

@@ -92,7 +92,7 @@ namespace Alvovio.Installer.Common
             this.dataGridViewImageColumn1.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
             this.dataGridViewImageColumn1.FillWeight = 46.94671F;
             this.dataGridViewImageColumn1.HeaderText = "";
-            this.dataGridViewImageColumn1.Image = Resources.crossMarkImage;
+            this.dataGridViewImageColumn1.Image = ImageResources.crossMarkImage;
             this.dataGridViewImageColumn1.MinimumWidth = 30;
             this.dataGridViewImageColumn1.Name = "dataGridViewImageColumn1";
             this.dataGridViewImageColumn1.ReadOnly = true;
@@ -105,7 +105,7 @@ namespace Alvovio.Installer.Common
             this.dataGridViewImageColumn2.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
             this.dataGridViewImageColumn2.FillWeight = 46.94671F;
             this.dataGridViewImageColumn2.HeaderText = "";
-            this.dataGridViewImageColumn2.Image = Resources.crossMarkImage;
+            this.dataGridViewImageColumn2.Image = ImageResources.crossMarkImage;
             this.dataGridViewImageColumn2.MinimumWidth = 29;
             this.dataGridViewImageColumn2.Name = "dataGridViewImageColumn2";
             this.dataGridViewImageColumn2.ReadOnly = true;

@@ -1,6 +1,5 @@
 using System.Data;
 
-using Alvovio.Installer.UMI;
 using FormContainer;
 using Alvovio.Installer.Common;
 

@@ -29,7 +29,7 @@ namespace Alvovio.Installer.Common
             // PatchInstallPageRepository, otherwise the Count check throws.
             if (patchInstallPageRepository == null)
             {
-                GetStep().GetDataRW(out dataRepository);
+                GetStep().GetDataRW(ref dataRepository);
                 patchInstallPageRepository = dataRepository as PatchInstallPageRepository;
             }
         }
