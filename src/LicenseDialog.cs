@@ -313,7 +313,8 @@ namespace Alvovio.Installer.Common
         {
             if (dgvLicenseKeyTable.CurrentRow != null)
             {
-                string licenseKey = dgvLicenseKeyTable.CurrentRow.Cells["LicenseKeyColumn"].Value.ToString();
+                // Mono makes a new row current before its cells hold values, so an empty cell reads as "".
+                string licenseKey = Convert.ToString(dgvLicenseKeyTable.CurrentRow.Cells["LicenseKeyColumn"].Value);
                 // The displayed key is used to look the row up again. If it is not found, the
                 // previous details stay on screen.
                 VPIRep.LicenseKeyInfoRow vpiRow = getLicenseRow(licenseKey);

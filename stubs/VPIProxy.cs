@@ -49,7 +49,11 @@ namespace VPIProxy
     /// </summary>
     public class CVPIProxy : CStep
     {
+        private const int LicenseNotVerified = 1;
+        private const string NoLicenseServer = "The license key could not be verified: no license server can be reached.";
+
         private static readonly VPIRep repository = new VPIRep();
+        private static bool telemetrySelection;
 
         /// <summary>Reads the settings and creates the log folder; non-zero when a setting can't be read.</summary>
         public int init()
@@ -100,23 +104,96 @@ namespace VPIProxy
             return BoolSetting("VPI_TELEMETRY_REQUIRED");
         }
 
-        public void setTelemetrySelection(bool selected) { throw new NotImplementedException(); }
-        public bool getTelemetrySelection() { throw new NotImplementedException(); }
-        public void startTelemetryOperation() { throw new NotImplementedException(); }
+        public void setTelemetrySelection(bool selected)
+        {
+            telemetrySelection = selected;
+        }
 
-        public int isLicenseKeyValid(string licenseKey, ref string reason) { throw new NotImplementedException(); }
-        public int registerLicenseKey(string licenseKey, ref string reason) { throw new NotImplementedException(); }
-        public int addLicenseKey(string licenseKey, string systemName, string domainName, out string reason) { throw new NotImplementedException(); }
-        public bool isOptionValidForLicense(string optionId) { throw new NotImplementedException(); }
-        public void addEmbeddedEvalLicenseKey() { throw new NotImplementedException(); }
-        public void addEmbeddedPermanentLicenseKey() { throw new NotImplementedException(); }
-        public void getInstalledLicenseInfo() { throw new NotImplementedException(); }
-        public void unRegisterLicenseKeyById() { throw new NotImplementedException(); }
-        public void removeLicenseKey(string licenseKey) { throw new NotImplementedException(); }
-        public void removeLicenseKey(string licenseKey, string systemName, string domainName) { throw new NotImplementedException(); }
-        public void removeAllLicenseKeys() { throw new NotImplementedException(); }
-        public bool licenseKeyCanBeRemoved(string licenseKey, string productName, ref string reason) { throw new NotImplementedException(); }
-        public bool licenseKeyCanBeRemoved(string licenseKey, string productName, string systemName, string domainName, out string reason) { throw new NotImplementedException(); }
+        public bool getTelemetrySelection()
+        {
+            return telemetrySelection;
+        }
+
+        public void startTelemetryOperation()
+        {
+            Log("startTelemetryOperation", "telemetry started");
+        }
+
+        // The licence check stands in for a licence server, which can't be reached: every key is
+        // refused, and the engine holds no embedded or installed key.
+        public int isLicenseKeyValid(string licenseKey, ref string reason)
+        {
+            reason = NoLicenseServer;
+            return LicenseNotVerified;
+        }
+
+        public int registerLicenseKey(string licenseKey, ref string reason)
+        {
+            reason = NoLicenseServer;
+            return LicenseNotVerified;
+        }
+
+        public int addLicenseKey(string licenseKey, string systemName, string domainName, out string reason)
+        {
+            reason = NoLicenseServer;
+            return LicenseNotVerified;
+        }
+
+        public bool isOptionValidForLicense(string optionId)
+        {
+            return false;
+        }
+
+        public void addEmbeddedEvalLicenseKey()
+        {
+            Log("addEmbeddedEvalLicenseKey", "no embedded evaluation key; none added");
+        }
+
+        public void addEmbeddedPermanentLicenseKey()
+        {
+            Log("addEmbeddedPermanentLicenseKey", "no embedded permanent key; none added");
+        }
+
+        public void getInstalledLicenseInfo()
+        {
+            Log("getInstalledLicenseInfo", "no installed key; nothing read");
+        }
+
+        public void unRegisterLicenseKeyById()
+        {
+            Log("unRegisterLicenseKeyById", "no registered key; nothing unregistered");
+        }
+
+        public void removeLicenseKey(string licenseKey)
+        {
+            foreach (VPIRep.LicenseKeyInfoRow row in FindLicenseKeys(licenseKey, null, null))
+            {
+                repository.LicenseKeyInfo.RemoveLicenseKeyInfoRow(row);
+            }
+        }
+
+        public void removeLicenseKey(string licenseKey, string systemName, string domainName)
+        {
+            foreach (VPIRep.LicenseKeyInfoRow row in FindLicenseKeys(licenseKey, systemName, domainName))
+            {
+                repository.LicenseKeyInfo.RemoveLicenseKeyInfoRow(row);
+            }
+        }
+
+        public void removeAllLicenseKeys()
+        {
+            repository.LicenseKeyInfo.Clear();
+        }
+
+        public bool licenseKeyCanBeRemoved(string licenseKey, string productName, ref string reason)
+        {
+            return LicenseKeyListed(FindLicenseKeys(licenseKey, null, null), licenseKey, out reason);
+        }
+
+        public bool licenseKeyCanBeRemoved(string licenseKey, string productName, string systemName, string domainName, out string reason)
+        {
+            return LicenseKeyListed(FindLicenseKeys(licenseKey, systemName, domainName), licenseKey, out reason);
+        }
 
         public int addSolution(string solutionId) { throw new NotImplementedException(); }
         public int addSolOption(string optionId) { throw new NotImplementedException(); }
@@ -135,6 +212,26 @@ namespace VPIProxy
         public void executeOperation() { throw new NotImplementedException(); }
         public int rebootNode(string systemName, string domainName) { throw new NotImplementedException(); }
         public void setRebootStatus(string systemName, string domainName, RebootStatus status) { throw new NotImplementedException(); }
+
+        /// <summary>The LicenseKeyInfo rows of the key, on the given system when one is named.</summary>
+        private static List<VPIRep.LicenseKeyInfoRow> FindLicenseKeys(string licenseKey, string systemName, string domainName)
+        {
+            List<VPIRep.LicenseKeyInfoRow> rows = new List<VPIRep.LicenseKeyInfoRow>();
+            foreach (VPIRep.LicenseKeyInfoRow row in repository.LicenseKeyInfo)
+            {
+                if (row.LicenseKey == licenseKey && (systemName == null || (row.HostName == systemName && row.Domain == domainName)))
+                {
+                    rows.Add(row);
+                }
+            }
+            return rows;
+        }
+
+        private static bool LicenseKeyListed(List<VPIRep.LicenseKeyInfoRow> rows, string licenseKey, out string reason)
+        {
+            reason = rows.Count > 0 ? "" : "The license key " + licenseKey + " is not listed.";
+            return rows.Count > 0;
+        }
 
         private static string Setting(string name, string defaultValue)
         {
