@@ -836,10 +836,12 @@ namespace Alvovio.Installer.Common
                 ((CStep)vpiProxy).GetDataRW(ref ds);
                 vpiRep = ds as VPIProxy.VPIRep;
                 
-                foreach (VPIProxy.VPIRep.ProdOptionsRow row in vpiRep.ProdOptions)
+                // Walks a copy of the rows, since the engine takes each removed row out of its table.
+                foreach (VPIProxy.VPIRep.ProdOptionsRow row in vpiRep.ProdOptions.Select())
                 {
-                    int result = vpiProxy.removeSolOption(row.ID);
-                    GetLogObject().LogInfo(MethodInfo.GetCurrentMethod().Name, string.Format("removeSolOption returned error code {0} for option {1}", result.ToString(), row.ID));
+                    string optionID = row.ID;
+                    int result = vpiProxy.removeSolOption(optionID);
+                    GetLogObject().LogInfo(MethodInfo.GetCurrentMethod().Name, string.Format("removeSolOption returned error code {0} for option {1}", result.ToString(), optionID));
                 }
                 ClearSelectedSolutions();
             }
@@ -860,14 +862,15 @@ namespace Alvovio.Installer.Common
 
                 ((CStep)vpiProxy).GetDataRW(ref ds);
                 vpiRep = ds as VPIProxy.VPIRep;
-                foreach (VPIProxy.VPIRep.ProdSolutionsRow row in vpiRep.ProdSolutions)
+                foreach (VPIProxy.VPIRep.ProdSolutionsRow row in vpiRep.ProdSolutions.Select())
                 {
                     // The engine's primary solution (Solutions[0]) is kept; only the others are
                     // removed.
-                    if (row.ID != vpiRep.Solutions[0].Solution)
+                    string solutionID = row.ID;
+                    if (solutionID != vpiRep.Solutions[0].Solution)
                     {
-                        int result = vpiProxy.removeSolution(row.ID);
-                        GetLogObject().LogInfo(MethodInfo.GetCurrentMethod().Name, string.Format("removeSolution returned error code {0} for solution {1}", result.ToString(), row.ID));
+                        int result = vpiProxy.removeSolution(solutionID);
+                        GetLogObject().LogInfo(MethodInfo.GetCurrentMethod().Name, string.Format("removeSolution returned error code {0} for solution {1}", result.ToString(), solutionID));
                     }
                 }
             }

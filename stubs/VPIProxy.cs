@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Xml;
 using CCCommonInterfaces;
 
 namespace VPIProxy
@@ -49,6 +50,7 @@ namespace VPIProxy
     /// </summary>
     public class CVPIProxy : CStep
     {
+        private const int NothingToChange = 1;
         private const int LicenseNotVerified = 1;
         private const string NoLicenseServer = "The license key could not be verified: no license server can be reached.";
 
@@ -68,6 +70,7 @@ namespace VPIProxy
                 string logDir;
                 getLocalHostLogDir(out logDir);
                 Directory.CreateDirectory(logDir);
+                LoadProductDefinition();
                 Log("init", "engine started in install mode " + getInstallMode());
                 return 0;
             }
@@ -195,10 +198,25 @@ namespace VPIProxy
             return LicenseKeyListed(FindLicenseKeys(licenseKey, systemName, domainName), licenseKey, out reason);
         }
 
-        public int addSolution(string solutionId) { throw new NotImplementedException(); }
-        public int addSolOption(string optionId) { throw new NotImplementedException(); }
-        public int removeSolution(string solutionId) { throw new NotImplementedException(); }
-        public int removeSolOption(string optionId) { throw new NotImplementedException(); }
+        public int addSolution(string solutionId)
+        {
+            return AddRow(repository.ProdSolutions, solutionId, false);
+        }
+
+        public int addSolOption(string optionId)
+        {
+            return AddRow(repository.ProdOptions, optionId);
+        }
+
+        public int removeSolution(string solutionId)
+        {
+            return RemoveRow(repository.ProdSolutions, solutionId);
+        }
+
+        public int removeSolOption(string optionId)
+        {
+            return RemoveRow(repository.ProdOptions, optionId);
+        }
 
         public void getSelectedNodes(ref ArrayList systems, ref ArrayList domains) { throw new NotImplementedException(); }
         public bool isRebootRequired()
@@ -212,6 +230,58 @@ namespace VPIProxy
         public void executeOperation() { throw new NotImplementedException(); }
         public int rebootNode(string systemName, string domainName) { throw new NotImplementedException(); }
         public void setRebootStatus(string systemName, string domainName, RebootStatus status) { throw new NotImplementedException(); }
+
+        /// <summary>
+        /// The product definition's main solution becomes the engine's primary solution, with its
+        /// IsOptionSelectionRequired.
+        /// </summary>
+        private static void LoadProductDefinition()
+        {
+            XmlDocument product = new XmlDocument();
+            product.Load(Setting("VPI_PRODUCT", WithSeparator(AppDomain.CurrentDomain.BaseDirectory) + "product.xml"));
+            string mainSolution = product.SelectSingleNode("//MainSolution/SolutionID").InnerText;
+            XmlNode required = product.SelectSingleNode("//MainSolution/IsOptionSelectionRequired");
+            repository.Solutions.Clear();
+            repository.Solutions.AddSolutionsRow(mainSolution);
+            repository.ProdSolutions.Clear();
+            repository.ProdSolutions.AddProdSolutionsRow(mainSolution, required != null && XmlConvert.ToBoolean(required.InnerText));
+            repository.ProdOptions.Clear();
+        }
+
+        private static DataRow FindRow(DataTable table, string id)
+        {
+            foreach (DataRow row in table.Rows)
+            {
+                if ((string)row["ID"] == id)
+                {
+                    return row;
+                }
+            }
+            return null;
+        }
+
+        private static int AddRow(DataTable table, string id, params object[] otherValues)
+        {
+            if (FindRow(table, id) != null)
+            {
+                return NothingToChange;
+            }
+            List<object> values = new List<object> { id };
+            values.AddRange(otherValues);
+            table.Rows.Add(values.ToArray());
+            return 0;
+        }
+
+        private static int RemoveRow(DataTable table, string id)
+        {
+            DataRow row = FindRow(table, id);
+            if (row == null)
+            {
+                return NothingToChange;
+            }
+            table.Rows.Remove(row);
+            return 0;
+        }
 
         /// <summary>The LicenseKeyInfo rows of the key, on the given system when one is named.</summary>
         private static List<VPIRep.LicenseKeyInfoRow> FindLicenseKeys(string licenseKey, string systemName, string domainName)
