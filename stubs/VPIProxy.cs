@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Threading;
 using System.Xml;
 using CCCommonInterfaces;
 
@@ -51,6 +52,8 @@ namespace VPIProxy
     public class CVPIProxy : CStep
     {
         private const int NothingToChange = 1;
+        private const int UnknownSystem = 2;
+        private const int StepMilliseconds = 300;
         private const int LicenseNotVerified = 1;
         private const string NoLicenseServer = "The license key could not be verified: no license server can be reached.";
 
@@ -66,11 +69,12 @@ namespace VPIProxy
                 GetSystems();
                 isRebootRequired();
                 getTelemetryRequired();
-                BoolSetting("VPI_PREINSTALL_TASKS");
                 string logDir;
                 getLocalHostLogDir(out logDir);
                 Directory.CreateDirectory(logDir);
                 LoadProductDefinition();
+                repository.ProdAttributes.Clear();
+                repository.ProdAttributes.AddProdAttributesRow(BoolSetting("VPI_PREINSTALL_TASKS"));
                 Log("init", "engine started in install mode " + getInstallMode());
                 return 0;
             }
@@ -218,18 +222,182 @@ namespace VPIProxy
             return RemoveRow(repository.ProdOptions, optionId);
         }
 
-        public void getSelectedNodes(ref ArrayList systems, ref ArrayList domains) { throw new NotImplementedException(); }
+        public void getSelectedNodes(ref ArrayList systems, ref ArrayList domains)
+        {
+            systems.Clear();
+            domains.Clear();
+            foreach (string[] system in GetSystems())
+            {
+                systems.Add(system[0]);
+                domains.Add(system[1]);
+            }
+        }
+
         public bool isRebootRequired()
         {
             return BoolSetting("VPI_REBOOT_REQUIRED");
         }
 
-        public void genreratePreXmlSummaryReport(string directory, string fileName, string titles, object reserved) { throw new NotImplementedException(); }
-        public void genreratePostXmlSummaryReport(string directory, string fileName, string titles, object reserved) { throw new NotImplementedException(); }
-        public void generatePatchesInstallReport(string filePath) { throw new NotImplementedException(); }
-        public void executeOperation() { throw new NotImplementedException(); }
-        public int rebootNode(string systemName, string domainName) { throw new NotImplementedException(); }
-        public void setRebootStatus(string systemName, string domainName, RebootStatus status) { throw new NotImplementedException(); }
+        /// <summary>Writes, for each selected system, the solutions and options registered for the operation.</summary>
+        public void genreratePreXmlSummaryReport(string directory, string fileName, string titles, object reserved)
+        {
+            using (XmlWriter report = StartReport(directory + fileName, "Pre", titles))
+            {
+                foreach (string[] system in GetSystems())
+                {
+                    StartSystem(report, system[0], system[1]);
+                    foreach (VPIRep.ProdSolutionsRow solution in repository.ProdSolutions)
+                    {
+                        report.WriteStartElement("Solution");
+                        report.WriteAttributeString("ID", solution.ID);
+                        report.WriteEndElement();
+                    }
+                    foreach (VPIRep.ProdOptionsRow option in repository.ProdOptions)
+                    {
+                        report.WriteStartElement("Option");
+                        report.WriteAttributeString("ID", option.ID);
+                        report.WriteEndElement();
+                    }
+                    report.WriteEndElement();
+                }
+            }
+        }
+
+        /// <summary>Writes each system's result as the operation left it.</summary>
+        public void genreratePostXmlSummaryReport(string directory, string fileName, string titles, object reserved)
+        {
+            using (XmlWriter report = StartReport(directory + fileName, "Post", titles))
+            {
+                foreach (VPIRep.VxProxyEventRow result in repository.VxProxyEvent)
+                {
+                    StartSystem(report, result.NodeName, result.DomainName);
+                    report.WriteAttributeString("Failed", XmlConvert.ToString(result.IsFailed));
+                    report.WriteAttributeString("Status", result.TaskStatus);
+                    report.WriteEndElement();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Asks each selected system for the patches to install (the VPI_PATCHES setting, "id,id,...").
+        /// A system that can't be reached fails the report.
+        /// </summary>
+        public void generatePatchesInstallReport(string filePath)
+        {
+            string[] patches = Setting("VPI_PATCHES", "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+            using (XmlWriter report = XmlWriter.Create(filePath, new XmlWriterSettings { Indent = true }))
+            {
+                report.WriteStartElement("PatchDetails");
+                foreach (string[] system in GetSystems())
+                {
+                    Thread.Sleep(StepMilliseconds);
+                    if (!Reachable(system[0]))
+                    {
+                        throw new IOException("The patches of " + system[0] + " could not be read: it can't be reached.");
+                    }
+                    StartSystem(report, system[0], system[1]);
+                    foreach (string patch in patches)
+                    {
+                        report.WriteElementString("Patch", patch.Trim());
+                    }
+                    report.WriteEndElement();
+                }
+                report.WriteEndElement();
+            }
+        }
+
+        /// <summary>
+        /// Runs the operation on every selected system on a background thread, reporting through
+        /// VxProxyEvent: a row at 0%, then steps of 20% until the operation is over. A system that
+        /// can't be reached (its name is not a valid host name) fails after 40%.
+        /// </summary>
+        public void executeOperation()
+        {
+            List<string[]> systems = GetSystems();
+            repository.VxProxyEvent.Clear();
+            Thread worker = new Thread(delegate () { RunOperation(systems); });
+            worker.IsBackground = true;
+            worker.Start();
+        }
+
+        /// <summary>Records the request; this machine is never rebooted. Non-zero for a system the engine does not know.</summary>
+        public int rebootNode(string systemName, string domainName)
+        {
+            foreach (string[] system in GetSystems())
+            {
+                if (string.Compare(system[0], systemName, true) == 0)
+                {
+                    Log("rebootNode", "reboot of " + systemName + " requested");
+                    return 0;
+                }
+            }
+            Log("rebootNode", "reboot of " + systemName + " refused: not a selected system");
+            return UnknownSystem;
+        }
+
+        public void setRebootStatus(string systemName, string domainName, RebootStatus status)
+        {
+            Log("setRebootStatus", "reboot status of " + systemName + " is " + status);
+        }
+
+        private void RunOperation(List<string[]> systems)
+        {
+            List<VPIRep.VxProxyEventRow> rows = new List<VPIRep.VxProxyEventRow>();
+            foreach (string[] system in systems)
+            {
+                rows.Add(repository.VxProxyEvent.AddVxProxyEventRow(system[0], system[1], "Preparing", 0, false, false));
+            }
+            for (int percent = 20; percent <= 100; percent += 20)
+            {
+                Thread.Sleep(StepMilliseconds);
+                foreach (VPIRep.VxProxyEventRow row in rows)
+                {
+                    if (row.IsOperationOver)
+                    {
+                        continue;
+                    }
+                    row.BeginEdit();
+                    if (!Reachable(row.NodeName) && percent > 40)
+                    {
+                        row.TaskStatus = "Failed: " + row.NodeName + " can't be reached.";
+                        row.IsFailed = true;
+                        row.IsOperationOver = true;
+                    }
+                    else
+                    {
+                        row.TaskCompletionPercent = percent;
+                        row.TaskStatus = percent < 100 ? "In progress" : "Completed";
+                        row.IsOperationOver = percent == 100;
+                    }
+                    row.EndEdit();
+                }
+            }
+            Log("executeOperation", "operation over");
+        }
+
+        private static bool Reachable(string systemName)
+        {
+            return Uri.CheckHostName(systemName) != UriHostNameType.Unknown;
+        }
+
+        private XmlWriter StartReport(string filePath, string phase, string titles)
+        {
+            XmlWriter report = XmlWriter.Create(filePath, new XmlWriterSettings { Indent = true });
+            report.WriteStartElement("InstallReport");
+            report.WriteAttributeString("Phase", phase);
+            report.WriteAttributeString("Mode", getInstallMode().ToString());
+            report.WriteStartElement("Titles");
+            report.WriteRaw(titles);
+            report.WriteEndElement();
+            return report;
+        }
+
+        private static void StartSystem(XmlWriter report, string name, string domain)
+        {
+            report.WriteStartElement("System");
+            report.WriteAttributeString("Name", name);
+            report.WriteAttributeString("Domain", domain);
+        }
 
         /// <summary>
         /// The product definition's main solution becomes the engine's primary solution, with its

@@ -148,7 +148,7 @@ namespace Alvovio.Installer.Common.Tests
             using (Host host = new Host(NewPage(), new WizardPageStep()))
             {
                 TreeView tree = host.Find<TreeView>("treeViewOptions");
-                Assert.Equal(0, tree.Nodes[0].Nodes.Count);
+                Assert.Empty(tree.Nodes[0].Nodes);
                 Assert.False(host.Find<Label>("totalDiskSpace").Visible);
                 host.Click("nextButton");
                 Assert.Equal(new[] { "VEL", "VELAGENT" }, Ids(engine.ProdSolutions));
@@ -158,7 +158,7 @@ namespace Alvovio.Installer.Common.Tests
             using (Host host = new Host(NewPage(), new WizardPageStep()))
             {
                 // A reinstall lists no included solution, and registers the options again.
-                Assert.Equal(1, host.Find<TreeView>("treeViewOptions").Nodes.Count);
+                Assert.Single(host.Find<TreeView>("treeViewOptions").Nodes);
                 host.Click("nextButton");
                 Assert.Equal(new[] { "VEL" }, Ids(engine.ProdSolutions));
                 Assert.Equal(new[] { "CORE" }, Ids(engine.ProdOptions));
