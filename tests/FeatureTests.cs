@@ -76,6 +76,27 @@ namespace Alvovio.Installer.Common.Tests
         }
 
         [Fact]
+        public void TheOptionBoxNamesWhatIsNotHidden()
+        {
+            Assert.Equal(Strings.OnlyProductOptions, OptionBox(dialog => dialog.hideLicenseOption()));
+            Assert.Equal(Strings.OnlyLicenseOptions, OptionBox(dialog => dialog.hideFeatureOption()));
+            Assert.Null(OptionBox(dialog => { dialog.hideLicenseOption(); dialog.hideFeatureOption(); }));
+        }
+
+        /// <summary>The option box's text as the dialog shows it, or null when it is hidden.</summary>
+        static string OptionBox(Action<ApplyToOthersDlg> hide)
+        {
+            using (ApplyToOthersDlg dialog = new ApplyToOthersDlg())
+            {
+                hide(dialog);
+                dialog.Show();
+                Host.Pump();
+                Control box = dialog.Controls.Find("optionLicenseCheck", true)[0];
+                return box.Visible ? box.Text : null;
+            }
+        }
+
+        [Fact]
         public void CheckingCascadesToChildrenAndParentsAndTheTotalFollows()
         {
             Engine.Start();

@@ -200,6 +200,11 @@ namespace Alvovio.Installer.Common.Tests
                 Assert.Equal(1, ((DataGridView)dialog.Controls["dgvLicenseKeyTable"]).Rows.Count);
                 Assert.False(dialog.IsLicenseKeyUpdated);
             }
+            using (LicenseDialog dialog = ShowDialog("hostb", "corp"))
+            {
+                ((Button)dialog.Controls["buttonRemoveLicenseKey"]).PerformClick();
+                Assert.Equal(Messages.Err_23_NoLicenseKeySelected, CommonUtils.umiMsgBox.LastMessage);
+            }
         }
 
         [Fact]
