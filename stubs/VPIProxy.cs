@@ -46,8 +46,8 @@ namespace VPIProxy
     /// The engine. Every instance shares one engine state. Its settings are environment variables,
     /// each with a default that runs on this machine:
     /// VPI_INSTALL_MODE (1), VPI_SYSTEMS ("name:domain,..."; this machine), VPI_LOG_DIR (the temp
-    /// folder's VPILogs), VPI_REBOOT_REQUIRED, VPI_TELEMETRY_REQUIRED, VPI_PREINSTALL_TASKS (false)
-    /// and VPI_PRODUCT (product.xml beside the program).
+    /// folder's VPILogs), VPI_REBOOT_REQUIRED, VPI_TELEMETRY_REQUIRED, VPI_PREINSTALL_TASKS (false),
+    /// VPI_PRODUCT (product.xml beside the program) and VPI_PATCHES (none).
     /// </summary>
     public class CVPIProxy : CStep
     {
