@@ -93,10 +93,7 @@ namespace Example
             {
                 call("SetNextActionStatus");
                 call("LoadPreOperationReport");
-                summaryRep.HtmlHostSummaryInfo.Clear();
-                summaryRep.HtmlHostSummaryInfo.AddHtmlHostSummaryInfoRow(utilsRep.SummaryFilePath[0].PreOperationSummary, true);
-                summaryRep.ShowStatus.Clear();
-                summaryRep.ShowStatus.AddShowStatusRow(utilsRep.ShowStatus[0].ClickToInstall);
+                HandOverReport(summaryRep, utilsRep.SummaryFilePath[0].PreOperationSummary, utilsRep.ShowStatus[0].ClickToInstall);
             }, () => call("CommitOperation"));
             wizard.AddStep(progress, () =>
             {
@@ -120,10 +117,7 @@ namespace Example
             {
                 call("LoadPostOperationReport");
                 call("SetClickNextStatus");
-                postSummaryRep.HtmlHostSummaryInfo.Clear();
-                postSummaryRep.HtmlHostSummaryInfo.AddHtmlHostSummaryInfoRow(utilsRep.SummaryFilePath[0].PostOperationSummary, true);
-                postSummaryRep.ShowStatus.Clear();
-                postSummaryRep.ShowStatus.AddShowStatusRow(utilsRep.ShowStatus[0].ClickNext);
+                HandOverReport(postSummaryRep, utilsRep.SummaryFilePath[0].PostOperationSummary, utilsRep.ShowStatus[0].ClickNext);
                 postSummaryRep.SummaryMode.Clear();
                 postSummaryRep.SummaryMode.AddSummaryModeRow(true);
             });
@@ -136,6 +130,15 @@ namespace Example
             });
             wizard.WizardFinished += delegate { call("RebootLocalSystem"); };
             return wizard;
+        }
+
+        /// <summary>A summary shows the report, with its save button, and the status line it is given.</summary>
+        static void HandOverReport(HtmlHostSummaryPageRepository summary, string htmlFile, string status)
+        {
+            summary.HtmlHostSummaryInfo.Clear();
+            summary.HtmlHostSummaryInfo.AddHtmlHostSummaryInfoRow(htmlFile, true);
+            summary.ShowStatus.Clear();
+            summary.ShowStatus.AddShowStatusRow(status);
         }
 
         static DataSet Repository(CStep step)
