@@ -126,18 +126,19 @@ namespace FormContainer
             this.logObject = logObject;
             Prompt = new UMIMessageBox(0);
             Text = "Installer";
-            ClientSize = new Size(640, 500);
+            ClientSize = new Size(744, 540);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
-            pagePanel.SetBounds(12, 12, 616, 420);
-            statusLabel.SetBounds(12, 440, 616, 18);
+            // Room beyond the pages' 612 x 416, which Mono's wider fonts scale up.
+            pagePanel.SetBounds(12, 12, 720, 460);
+            statusLabel.SetBounds(12, 480, 720, 18);
             statusLabel.Name = "statusLabel";
             Controls.Add(pagePanel);
             Controls.Add(statusLabel);
-            AddButton(backButton, "backButton", "< &Back", 310, delegate { Back(); });
-            AddButton(nextButton, "nextButton", "&Next >", 390, delegate { Next(); });
-            AddButton(finishButton, "finishButton", "&Finish", 470, delegate { Finish(); });
-            AddButton(cancelButton, "cancelButton", "Cancel", 553, delegate { CurrentPage.OnWizardCancel(); Close(); });
+            AddButton(backButton, "backButton", "< &Back", 414, delegate { Back(); });
+            AddButton(nextButton, "nextButton", "&Next >", 494, delegate { Next(); });
+            AddButton(finishButton, "finishButton", "&Finish", 574, delegate { Finish(); });
+            AddButton(cancelButton, "cancelButton", "Cancel", 657, delegate { CurrentPage.OnWizardCancel(); Close(); });
         }
 
         /// <summary>Raised when Finish is accepted, before the window closes.</summary>
@@ -214,7 +215,7 @@ namespace FormContainer
         {
             button.Name = name;
             button.Text = text;
-            button.SetBounds(left, 466, 75, 23);
+            button.SetBounds(left, 506, 75, 23);
             button.Click += click;
             Controls.Add(button);
         }
