@@ -93,7 +93,7 @@ namespace Example
             {
                 call("SetNextActionStatus");
                 call("LoadPreOperationReport");
-                HandOverReport(summaryRep, utilsRep.SummaryFilePath[0].PreOperationSummary, utilsRep.ShowStatus[0].ClickToInstall);
+                HandOverReport(summaryRep, utilsRep.SummaryFilePath.Count > 0 ? utilsRep.SummaryFilePath[0].PreOperationSummary : null, utilsRep.ShowStatus[0].ClickToInstall);
             }, () => call("CommitOperation"));
             wizard.AddStep(progress, () =>
             {
@@ -115,9 +115,16 @@ namespace Example
             });
             wizard.AddStep(postSummary, () =>
             {
-                call("LoadPostOperationReport");
+                try
+                {
+                    call("LoadPostOperationReport");
+                }
+                catch (TargetInvocationException)
+                {
+                    // With no report name for the install mode the report can't be written and none is recorded.
+                }
                 call("SetClickNextStatus");
-                HandOverReport(postSummaryRep, utilsRep.SummaryFilePath[0].PostOperationSummary, utilsRep.ShowStatus[0].ClickNext);
+                HandOverReport(postSummaryRep, utilsRep.SummaryFilePath.Count > 0 ? utilsRep.SummaryFilePath[0].PostOperationSummary : null, utilsRep.ShowStatus[0].ClickNext);
                 postSummaryRep.SummaryMode.Clear();
                 postSummaryRep.SummaryMode.AddSummaryModeRow(true);
             });
@@ -132,11 +139,17 @@ namespace Example
             return wizard;
         }
 
-        /// <summary>A summary shows the report, with its save button, and the status line it is given.</summary>
+        /// <summary>
+        /// A summary shows the report, with its save button, and the status line it is given; with
+        /// no report (CommonUtils recorded none in this install mode) it gets none.
+        /// </summary>
         static void HandOverReport(HtmlHostSummaryPageRepository summary, string htmlFile, string status)
         {
             summary.HtmlHostSummaryInfo.Clear();
-            summary.HtmlHostSummaryInfo.AddHtmlHostSummaryInfoRow(htmlFile, true);
+            if (htmlFile != null)
+            {
+                summary.HtmlHostSummaryInfo.AddHtmlHostSummaryInfoRow(htmlFile, true);
+            }
             summary.ShowStatus.Clear();
             summary.ShowStatus.AddShowStatusRow(status);
         }

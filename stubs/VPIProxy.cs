@@ -65,7 +65,7 @@ namespace VPIProxy
         {
             try
             {
-                getInstallMode();
+                int.Parse(Setting("VPI_INSTALL_MODE", "1"));
                 GetSystems();
                 isRebootRequired();
                 getTelemetryRequired();
@@ -95,9 +95,11 @@ namespace VPIProxy
             dir = WithSeparator(Setting("VPI_LOG_DIR", Path.Combine(Path.GetTempPath(), "VPILogs")));
         }
 
+        /// <summary>The install mode; 0 (no install mode) when the setting can't be read, which init() reports.</summary>
         public int getInstallMode()
         {
-            return int.Parse(Setting("VPI_INSTALL_MODE", "1"));
+            int mode;
+            return int.TryParse(Setting("VPI_INSTALL_MODE", "1"), out mode) ? mode : 0;
         }
 
         public override int GetDataRW(ref DataSet dataRepository)
