@@ -58,7 +58,7 @@ namespace Alvovio.Installer.Common
         private void allSystemCheckBox_CheckedChanged(object sender, EventArgs e)
         {
             // Overwrites every row's IsSelected both ways, so unticking the box also clears all
-            // rows.
+            // rows; a host's own click unticks it without this (see CellContentClick).
             foreach (ApplyToOtherRep.HostInfoRow hostInfo in applyToOtherRep.HostInfo)
             {
                 hostInfo.IsSelected = allSystemCheckBox.Checked;
@@ -85,7 +85,9 @@ namespace Alvovio.Installer.Common
             // Matched by column Name, so renaming isSelectedColumn silently stops this.
             if (hostSelectionDataGrid.Columns[e.ColumnIndex].Name.Equals("isSelectedColumn"))
             {
+                allSystemCheckBox.CheckedChanged -= allSystemCheckBox_CheckedChanged;
                 allSystemCheckBox.Checked = false;
+                allSystemCheckBox.CheckedChanged += allSystemCheckBox_CheckedChanged;
             }            
         }
 

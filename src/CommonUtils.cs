@@ -333,9 +333,10 @@ namespace Alvovio.Installer.Common
         {
             // FileMode.Create truncates an existing file, so each run replaces the previous report
             // of the same name.
-            StreamWriter sw = new StreamWriter(new FileStream(filePath, FileMode.Create));
-            sw.Write(fileContents);
-            sw.Close();
+            using (StreamWriter sw = new StreamWriter(new FileStream(filePath, FileMode.Create)))
+            {
+                sw.Write(fileContents);
+            }
         }
 
         private void CopyReqSummaryFilesToLogDir(string logDir)

@@ -134,8 +134,9 @@ namespace Alvovio.Installer.Common
             animationTimer.AutoReset = true;
             animationTimer.Start();
 
-            // The handler is attached on every activation, so a page activated twice runs the tick
-            // handler twice per interval.
+            // Removed first, so a page activated twice still runs the tick handler once per
+            // interval.
+            animationTimer.Elapsed -= new System.Timers.ElapsedEventHandler(animationTimer_Tick);
             animationTimer.Elapsed += new System.Timers.ElapsedEventHandler(animationTimer_Tick);
 
             return base.OnSetActive();
@@ -195,6 +196,7 @@ namespace Alvovio.Installer.Common
                         if (eventArg.isOperationOver && String.Compare(systemRow.Cells[StatusCol].Tag.ToString(), Strings.InstallationInProgressMessage) == 0)
                         {
                             ++OperationOverNodes;
+                            systemRow.Cells[StatusCol].Tag = Strings.Successful;
                             // A finished machine is topped up to 100 whatever its last percent,
                             // e.g. a failure at 40 adds 60, so the bar can reach its maximum.
                             totalIncrement = 100 - Int32.Parse(systemRow.Cells[ProgressIndicatorCol].Tag.ToString());
@@ -433,6 +435,10 @@ namespace Alvovio.Installer.Common
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                animationTimer.Dispose();
             }
             base.Dispose(disposing);
         }

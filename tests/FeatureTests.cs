@@ -64,11 +64,12 @@ namespace Alvovio.Installer.Common.Tests
                 Assert.True(grid.Enabled && all.Enabled);
                 all.Checked = true;
                 Assert.Equal(new object[] { true, true }, dialog.getRepository().HostInfo.Select().Select(row => row["IsSelected"]));
+                // Unticking one host's box unticks select-all and leaves the other hosts selected.
+                dialog.getRepository().HostInfo[0].IsSelected = false;
                 typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.Instance | BindingFlags.NonPublic)
                     .Invoke(grid, new object[] { new DataGridViewCellEventArgs(0, 0) });
                 Assert.False(all.Checked);
 
-                dialog.getRepository().HostInfo[1].IsSelected = true;
                 Assert.True(dialog.isOptionLicenseSelected());
                 Assert.False(dialog.isPathSelected());
                 Assert.Equal(new[] { "hostc" }, Ids(dialog.getRepository().HostInfo, "HostName", "IsSelected = true"));

@@ -240,10 +240,15 @@ namespace Alvovio.Installer.Common.Tests
                     host.Find<Label>("ProgressDetailsLabel").Text);
                 Assert.NotEqual(Strings.ClickNext, host.Form.StatusText);
 
-                Report(a, 100, false, true);
+                // Over without failure below 100% is done, and counted once however often it is reported.
+                Report(a, 90, false, true);
+                Report(a, 90, false, true);
                 Assert.Equal(200, bar.Value);
                 Assert.Equal("100%", average.Text);
                 Assert.Equal(Strings.ClickNext, host.Form.StatusText);
+                Assert.Equal(Strings.installationInProgress + "0" + InstallationProgressPage.spaceSeperater + Strings.installationFailed + "1"
+                    + InstallationProgressPage.spaceSeperater + Strings.installationDone + "1" + InstallationProgressPage.spaceSeperater,
+                    host.Find<Label>("ProgressDetailsLabel").Text);
             }
         }
 
