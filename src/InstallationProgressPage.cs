@@ -439,6 +439,7 @@ namespace Alvovio.Installer.Common
             if (disposing)
             {
                 animationTimer.Dispose();
+                this.vpiRepository.VxProxyEvent.RowChanged -= new DataRowChangeEventHandler(VxProxyEvent_RowChanged);
             }
             base.Dispose(disposing);
         }

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.IO;
-using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using FormContainer;
@@ -55,11 +54,9 @@ namespace Alvovio.Installer.Common.Tests
     sealed class Host : IDisposable
     {
         public readonly ContainerForm Form = new ContainerForm(new Logger.Log(Engine.LogDir + "wizard.log"));
-        private readonly object[] steps;
 
         public Host(params object[] steps)
         {
-            this.steps = steps;
             Form.Prompt.Answer = CCCommonInterfaces.enumMSGResults.IDYES;
             foreach (object step in steps)
             {
@@ -130,14 +127,6 @@ namespace Alvovio.Installer.Common.Tests
         {
             Form.Close();
             Form.Dispose();
-            // A progress page listens to the engine for as long as it lives; the program has one,
-            // the tests one each, so a test's page stops listening when the test ends.
-            DataSet state = null;
-            new CVPIProxy().GetDataRW(ref state);
-            foreach (InstallationProgressPage page in steps.OfType<InstallationProgressPage>())
-            {
-                ((VPIRep)state).VxProxyEvent.RowChanged -= (DataRowChangeEventHandler)Delegate.CreateDelegate(typeof(DataRowChangeEventHandler), page, "VxProxyEvent_RowChanged");
-            }
         }
     }
 }
