@@ -12,7 +12,7 @@ namespace Alvovio.Installer.Common.Tests
     public class FeatureTests
     {
         [Fact]
-        public void J5_TheTreeComesFromTheProductAndNextRegistersTheSelection()
+        public void TheTreeComesFromTheProductAndNextRegistersTheSelection()
         {
             VPIRep engine = Engine.Start();
             OptionSelectionPage page = NewPage();
@@ -45,7 +45,7 @@ namespace Alvovio.Installer.Common.Tests
         }
 
         [Fact]
-        public void J6_ApplyToOthersOffersTheHostsOnceAnOptionIsTicked()
+        public void ApplyToOthersOffersTheHostsOnceAnOptionIsTicked()
         {
             using (ApplyToOthersDlg dialog = new ApplyToOthersDlg())
             {

@@ -14,7 +14,7 @@ namespace Alvovio.Installer.Common.Tests
     public class InstallTests
     {
         [Fact]
-        public void J7_SummaryBeforeInstallShowsTheSystemsAndRecordsTheRebootChoice()
+        public void SummaryBeforeInstallShowsTheSystemsAndRecordsTheRebootChoice()
         {
             Engine.Start(systems: "hosta:corp,hostb:corp", reboot: true);
             CommonUtils utils = Utils();
@@ -44,7 +44,7 @@ namespace Alvovio.Installer.Common.Tests
         }
 
         [Fact]
-        public void J8_ProgressShowsEachSystemUntilTheOperationIsOver()
+        public void ProgressShowsEachSystemUntilTheOperationIsOver()
         {
             Engine.Start(systems: "hosta:corp,bad!host:corp");
             using (Host host = new Host(new InstallationProgressPage(), new WizardPageStep()))
@@ -69,7 +69,7 @@ namespace Alvovio.Installer.Common.Tests
         }
 
         [Fact]
-        public void J9_SummaryAfterInstallListsFailedSystemsFirstInRed()
+        public void SummaryAfterInstallListsFailedSystemsFirstInRed()
         {
             VPIRep engine = Engine.Start(systems: "hosta:corp,bad!host:corp", reboot: true);
             engine.VxProxyEvent.AddVxProxyEventRow("hosta", "corp", "Completed", 100, false, true);
@@ -89,7 +89,7 @@ namespace Alvovio.Installer.Common.Tests
         }
 
         [Fact]
-        public void J10_PatchPageShowsTheReportAndClearsItsStatusOnNext()
+        public void PatchPageShowsTheReportAndClearsItsStatusOnNext()
         {
             Engine.Start(patches: "KB100,KB200");
             CommonUtils utils = Utils();
@@ -108,7 +108,7 @@ namespace Alvovio.Installer.Common.Tests
         }
 
         [Fact]
-        public void J11_ReportsAreWrittenToTheLogFolderAndTheirPathsKept()
+        public void ReportsAreWrittenToTheLogFolderAndTheirPathsKept()
         {
             VPIRep engine = Engine.Start(systems: "hosta:corp", patches: "KB100");
             new CVPIProxy().addSolOption("CORE");
@@ -132,7 +132,7 @@ namespace Alvovio.Installer.Common.Tests
         }
 
         [Fact]
-        public void J12_InstallerActionsReachTheEngine()
+        public void InstallerActionsReachTheEngine()
         {
             Engine.Start(systems: Environment.MachineName + ":corp");
             CommonUtils utils = Utils();

@@ -11,7 +11,7 @@ namespace Alvovio.Installer.Common.Tests
         const string Refusal = "The license key could not be verified: no license server can be reached.";
 
         [Fact]
-        public void J1_AcceptingTheAgreementOffersNextAndTheTelemetryChoiceReachesTheEngine()
+        public void AcceptingTheAgreementOffersNextAndTheTelemetryChoiceReachesTheEngine()
         {
             Engine.Start(telemetry: true);
             LicenseGuiStep step = new LicenseGuiStep();
@@ -35,7 +35,7 @@ namespace Alvovio.Installer.Common.Tests
         }
 
         [Fact]
-        public void J2_NewInstallStartsOnTheEvaluationKeyAndEnteringKeysClearsTheEngineKeys()
+        public void NewInstallStartsOnTheEvaluationKeyAndEnteringKeysClearsTheEngineKeys()
         {
             VPIRep engine = Engine.Start();
             using (Host host = new Host(new LicenseKeyInputPage(), new WizardPageStep()))
@@ -59,7 +59,7 @@ namespace Alvovio.Installer.Common.Tests
         }
 
         [Fact]
-        public void J3_LicenceManagementLocksTheEvaluationKeyAndShowsTheInstalledKey()
+        public void LicenceManagementLocksTheEvaluationKeyAndShowsTheInstalledKey()
         {
             Engine.Start(mode: 6);
             Engine.AddLicenseKey("INST-4242");
@@ -78,7 +78,7 @@ namespace Alvovio.Installer.Common.Tests
         }
 
         [Fact]
-        public void J4_LicenceDialogListsTheSystemsKeysAndRemovesOneOnConfirmation()
+        public void LicenceDialogListsTheSystemsKeysAndRemovesOneOnConfirmation()
         {
             VPIRep engine = Engine.Start();
             Engine.AddLicenseKey("HOST-0001", "hosta", "corp", "Velocity");
