@@ -623,7 +623,7 @@ namespace Alvovio.Installer.Common
                 CVPIProxy vpiProxy = new CVPIProxy();
                 // Uses the root's SolutionID, so only options of the main solution are looked up.
                 string sSolutionIDOptionID = string.Format("SolutionID = '{0}' AND OptionID = '{1}'", solutionID, optionId);
-                DataRow[] optionRow = this.optionSelectionPageRepository.ProdOptions.Select(sSolutionIDOptionID) as DataRow[];
+                DataRow[] optionRow = this.optionSelectionPageRepository.ProdOptions.Select(sSolutionIDOptionID);
                 if (optionRow.Length > 0)
                 {
                     OptionSelectionPageRepository.ProdOptionsRow row = optionRow[0] as OptionSelectionPageRepository.ProdOptionsRow;
@@ -833,7 +833,7 @@ namespace Alvovio.Installer.Common
                 DataSet ds = null;
                 VPIProxy.VPIRep vpiRep = null;
 
-                ((CStep)vpiProxy).GetDataRW(ref ds);
+                vpiProxy.GetDataRW(ref ds);
                 vpiRep = ds as VPIProxy.VPIRep;
                 
                 // Walks a copy of the rows, since the engine takes each removed row out of its table.
@@ -860,7 +860,7 @@ namespace Alvovio.Installer.Common
                 DataSet ds = null;
                 VPIProxy.VPIRep vpiRep = null;
 
-                ((CStep)vpiProxy).GetDataRW(ref ds);
+                vpiProxy.GetDataRW(ref ds);
                 vpiRep = ds as VPIProxy.VPIRep;
                 foreach (VPIProxy.VPIRep.ProdSolutionsRow row in vpiRep.ProdSolutions.Select())
                 {
@@ -940,11 +940,11 @@ namespace Alvovio.Installer.Common
                 DataSet ds = null;
                 VPIProxy.VPIRep vpiRep = null;
 
-                ((CStep)vpiProxy).GetDataRW(ref ds);
+                vpiProxy.GetDataRW(ref ds);
                 vpiRep = ds as VPIProxy.VPIRep;
                 string sSolutionID = vpiRep.Solutions[0].Solution;
                 string sPattern = string.Format("ID = '{0}'", sSolutionID);
-                DataRow[] rows = (vpiRep.ProdSolutions as DataTable).Select(sPattern);
+                DataRow[] rows = vpiRep.ProdSolutions.Select(sPattern);
                 bool bOptionSelectionRequired = false;
                 // It should have one solution only.
                 if (rows.Length > 0)
@@ -1035,7 +1035,7 @@ namespace Alvovio.Installer.Common
                 // Group titles and solutions have no option row, so their own text is shown as the
                 // description instead.
                 string sSolutionIDOptionID = string.Format("SolutionID = '{0}' AND OptionID = '{1}'", solutionID, e.Node.Name);
-                DataRow[] optionRow = this.optionSelectionPageRepository.ProdOptions.Select(sSolutionIDOptionID) as DataRow[];
+                DataRow[] optionRow = this.optionSelectionPageRepository.ProdOptions.Select(sSolutionIDOptionID);
                 if (optionRow.Length > 0)
                 {
                     OptionSelectionPageRepository.ProdOptionsRow row = optionRow[0] as OptionSelectionPageRepository.ProdOptionsRow;
@@ -1130,7 +1130,7 @@ namespace Alvovio.Installer.Common
                     // before going into the Select filter; the OptionID filter below is not
                     // escaped.
                     string sGrpTitleSelected = string.Format("GroupTitle = '{0}' AND IsSelected = 'true'", EscapeFilterValue(e.Node.Text));
-                    DataRow[] grpTitleDefaultOptions = this.optionSelectionPageRepository.ProdOptions.Select(sGrpTitleSelected) as DataRow[];
+                    DataRow[] grpTitleDefaultOptions = this.optionSelectionPageRepository.ProdOptions.Select(sGrpTitleSelected);
                     // In a new install a group holding any preselected option cannot be toggled at
                     // all, which keeps preselected options from being cleared through their group.
                     if (bIsNewInstallMode && (grpTitleDefaultOptions.Length > 0))
@@ -1150,7 +1150,7 @@ namespace Alvovio.Installer.Common
                 {
                     TreeNode grpTitle = e.Node.Parent;
                     string sGrpSubTitleSelected = string.Format("GroupTitle = '{0}' AND GroupSubTitle = '{1}' AND IsSelected = 'true'", EscapeFilterValue(grpTitle.Text), EscapeFilterValue(e.Node.Text));
-                    DataRow[] grpSubTtlDefaultOptions = this.optionSelectionPageRepository.ProdOptions.Select(sGrpSubTitleSelected) as DataRow[];
+                    DataRow[] grpSubTtlDefaultOptions = this.optionSelectionPageRepository.ProdOptions.Select(sGrpSubTitleSelected);
                     if (bIsNewInstallMode && (grpSubTtlDefaultOptions.Length > 0))
                     {
                         e.Cancel = true;
@@ -1163,7 +1163,7 @@ namespace Alvovio.Installer.Common
                 else
                 {
                     string sNameIsSelected = string.Format("OptionID = '{0}' AND IsSelected = 'true'", e.Node.Name);
-                    DataRow[] defaultOptions = this.optionSelectionPageRepository.ProdOptions.Select(sNameIsSelected) as DataRow[];
+                    DataRow[] defaultOptions = this.optionSelectionPageRepository.ProdOptions.Select(sNameIsSelected);
                     if (bIsNewInstallMode && (defaultOptions.Length > 0))
                     {
                         e.Cancel = true;
