@@ -81,8 +81,7 @@ namespace Alvovio.Installer.Common
                 textBoxLicenseKeyDetails.Text = "";
                 textBoxEnterLicenseKey.Text = "";
 
-                string tempTitle = string.Format(Strings.LicenseDetailsFor, systemName);
-                this.Text = tempTitle;
+                this.Text = string.Format(Strings.LicenseDetailsFor, systemName);
 
                 // Only keys whose host and domain both match the chosen system are listed.
                 string whereClause = string.Format("HostName = '{0}' AND Domain = '{1}'",
@@ -150,9 +149,8 @@ namespace Alvovio.Installer.Common
         {
             VPIRep.LicenseKeyInfoRow row = null;
 
-            string tempLicenseKey = licKey;
             string whereClause = string.Format("LicenseKey = '{0}' AND HostName = '{1}' AND Domain = '{2}'",
-                                                EscapeFilterValue(tempLicenseKey), EscapeFilterValue(systemName), EscapeFilterValue(domainName));
+                                                EscapeFilterValue(licKey), EscapeFilterValue(systemName), EscapeFilterValue(domainName));
             DataRow[] tmpRow = vpiProxyStepRep.LicenseKeyInfo.Select(whereClause);
             VPIRep.LicenseKeyInfoRow[] vpiRow = tmpRow as VPIRep.LicenseKeyInfoRow[];
 
@@ -225,8 +223,7 @@ namespace Alvovio.Installer.Common
                     {
                         sb.Append(col.Caption);
                         sb.Append(":\t");
-                        string modifiedFormat = FormatLicenseData(vpiRow[col].ToString());
-                        sb.Append(modifiedFormat);
+                        sb.Append(FormatLicenseData(vpiRow[col].ToString()));
                         sb.Append(Environment.NewLine);
                     }
                 }
@@ -264,7 +261,7 @@ namespace Alvovio.Installer.Common
                 }
                 int errorCode = 0;
                 // The duplicate check runs against the local table before the proxy is called.
-                VPIRep.LicenseKeyInfoRow vpiRow = getLicenseRow(cleanInputLicenseKey); ;
+                VPIRep.LicenseKeyInfoRow vpiRow = getLicenseRow(cleanInputLicenseKey);
                 if (vpiRow != null)
                 {
                     CommonUtils.umiMsgBox.ShowMessage(this,

@@ -429,8 +429,7 @@ namespace Alvovio.Installer.Common
                         // Each caption is followed by ":\t". FormatLicenseData then puts each
                         // further comma-separated item on its own line, indented by one tab so it
                         // lines up under the first value.
-                        string tempProductName = FormatLicenseData(vpiRow[dc].ToString());
-                        licenseDetails.Append(tempProductName);
+                        licenseDetails.Append(FormatLicenseData(vpiRow[dc].ToString()));
                         licenseDetails.Append(Environment.NewLine);
 
                     }
@@ -438,8 +437,7 @@ namespace Alvovio.Installer.Common
                     {
                         licenseDetails.Append(dc.Caption);
                         licenseDetails.Append(":\t");
-                        string tempKeyVersion = FormatLicenseData(vpiRow[dc].ToString());
-                        licenseDetails.Append(tempKeyVersion);
+                        licenseDetails.Append(FormatLicenseData(vpiRow[dc].ToString()));
                         licenseDetails.Append(Environment.NewLine);
 
                     }
@@ -447,8 +445,7 @@ namespace Alvovio.Installer.Common
                     {
                         licenseDetails.Append(dc.Caption);
                         licenseDetails.Append(":\t");
-                        string tempKeyType = FormatLicenseData(vpiRow[dc].ToString());
-                        licenseDetails.Append(tempKeyType);
+                        licenseDetails.Append(FormatLicenseData(vpiRow[dc].ToString()));
                         licenseDetails.Append(Environment.NewLine);
 
                     }
@@ -456,8 +453,7 @@ namespace Alvovio.Installer.Common
                     {
                         licenseDetails.Append(dc.Caption);
                         licenseDetails.Append(":\t");
-                        string tempKeyTier = FormatLicenseData(vpiRow[dc].ToString());
-                        licenseDetails.Append(tempKeyTier);
+                        licenseDetails.Append(FormatLicenseData(vpiRow[dc].ToString()));
                         licenseDetails.Append(Environment.NewLine);
 
                     }
@@ -465,16 +461,14 @@ namespace Alvovio.Installer.Common
                     {
                         licenseDetails.Append(dc.Caption);
                         licenseDetails.Append(":\t");
-                        string tempSiteKey = FormatLicenseData(vpiRow[dc].ToString());
-                        licenseDetails.Append(tempSiteKey);
+                        licenseDetails.Append(FormatLicenseData(vpiRow[dc].ToString()));
                         licenseDetails.Append(Environment.NewLine);
                     }
                     else if (dc.ColumnName == "KeyFeatures")
                     {
                         licenseDetails.Append(dc.Caption);
                         licenseDetails.Append(":\t");
-                        string tempKeyFeatures = FormatLicenseData(vpiRow[dc].ToString());
-                        licenseDetails.Append(tempKeyFeatures);
+                        licenseDetails.Append(FormatLicenseData(vpiRow[dc].ToString()));
                         licenseDetails.Append(Environment.NewLine);
 
                     }
@@ -491,10 +485,9 @@ namespace Alvovio.Installer.Common
         private string FormatLicenseData(string rawLicenseData)
         {
             StringBuilder output = new StringBuilder();
-            string input = rawLicenseData;
             // For example, "A,B,C" becomes "A", newline, tab, "B", newline, tab, "C". An input
             // without commas comes back unchanged, and an empty string stays empty.
-            string[] stringArray = input.Split(',');
+            string[] stringArray = rawLicenseData.Split(',');
             for (int i = 0; i < stringArray.Length; i++)
             {
                 output.Append(stringArray[i]);

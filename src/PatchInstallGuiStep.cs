@@ -1,7 +1,6 @@
 using System.Data;
 
 using FormContainer;
-using Alvovio.Installer.Common;
 
 namespace Alvovio.Installer.Common
 {
@@ -27,17 +26,15 @@ namespace Alvovio.Installer.Common
 
         public override int GetDataRW(ref DataSet dataRepository)
         {
-            int ret = 0;
-
             if (patchInstallPageRepository == null)
             {
                 patchInstallPageRepository = new Alvovio.Installer.Common.PatchesInstallPage.PatchInstallPageRepository();
             }
 
-            // Replaces the caller's DataSet reference with this step's repository; ret is always
+            // Replaces the caller's DataSet reference with this step's repository; always returns
             // 0.
             dataRepository = patchInstallPageRepository;
-            return ret;
+            return 0;
         }
     }
 }

@@ -549,9 +549,7 @@ namespace Alvovio.Installer.Common
                         LicenseInfoBuilder.Append(":\t");
 
                         /* Split the string 'LicenseFeatures' and display each feature in each line. */
-                        string tempString = FormatLicenseData(vpiRow[column].ToString());
-
-                        LicenseInfoBuilder.Append(tempString);
+                        LicenseInfoBuilder.Append(FormatLicenseData(vpiRow[column].ToString()));
                         LicenseInfoBuilder.Append(System.Environment.NewLine);
                     }
                     else if (column.ColumnName == "LicenseKey")
@@ -581,8 +579,7 @@ namespace Alvovio.Installer.Common
         private string FormatLicenseData(string rawLicenseData)
         {
             StringBuilder strBuilder = new StringBuilder();
-            string strInput = rawLicenseData;
-            string[] strArr = strInput.Split(',');
+            string[] strArr = rawLicenseData.Split(',');
             // Items split on commas go on separate lines, each one indented by a tab. For example
             // "A,B,C" becomes "A", newline-tab "B", newline-tab "C". An empty input gives an empty
             // string.
