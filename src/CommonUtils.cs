@@ -406,7 +406,7 @@ namespace Alvovio.Installer.Common
             int currentMode = vpiProxy.getInstallMode();
             // Mode 1 selects the install report, 5 uninstall, 2 modify and 4 repair. Any other
             // mode yields an empty name.
-            if (currentMode == 1)
+            if (currentMode == (int)VPIProxy.ValidateInstallMode.MODE_NEWINSTALL)
             {
                 reportName = preInstallSummaryFile;
             }
@@ -418,7 +418,7 @@ namespace Alvovio.Installer.Common
             {
                 reportName = preModifySummaryFile;
             }
-            else if (currentMode == 4)
+            else if (currentMode == (int)VPIProxy.ValidateInstallMode.MODE_REINSTALL)
             {
                 reportName = preRepairSummaryFile;
             }
@@ -429,7 +429,7 @@ namespace Alvovio.Installer.Common
         {
             string reportName = "";
             int currentMode = vpiProxy.getInstallMode();
-            if (currentMode == 1)
+            if (currentMode == (int)VPIProxy.ValidateInstallMode.MODE_NEWINSTALL)
             {
                 reportName = postInstallSummaryFile;
             }
@@ -441,7 +441,7 @@ namespace Alvovio.Installer.Common
             {
                 reportName = postModifySummaryFile;
             }
-            else if (currentMode == 4)
+            else if (currentMode == (int)VPIProxy.ValidateInstallMode.MODE_REINSTALL)
             {
                 reportName = postRepairSummaryFile;
             }
@@ -452,7 +452,7 @@ namespace Alvovio.Installer.Common
         {
             string nextActionStatus = "";
             int currentMode = vpiProxy.getInstallMode();
-            if (currentMode == 1)
+            if (currentMode == (int)VPIProxy.ValidateInstallMode.MODE_NEWINSTALL)
             {
                 nextActionStatus = Strings.ClickNextToInstall;
             }
@@ -460,7 +460,7 @@ namespace Alvovio.Installer.Common
             {
                 nextActionStatus = Strings.ClickNextToUninstall;
             }
-            else if (currentMode == 4)
+            else if (currentMode == (int)VPIProxy.ValidateInstallMode.MODE_REINSTALL)
             {
                 nextActionStatus = Strings.ClickNextToRepair;
             }
